@@ -1,0 +1,80 @@
+using Welronia.Apps.Common.Helpers;
+using FreshMvvm;
+using Welronia.Apps.BTgl.Models;
+using Welronia.Apps.Common.Pages;
+using Plugin.Contacts.Abstractions;
+using Xamarin.Forms;
+
+namespace Welronia.Apps.BTgl.PageModels
+{
+	public class TemperatureAsymmetryResultPageModel : FreshBasePageModel
+	{
+		TemperatureAsymmetryCalculator _calculator;
+        Command _sendMailCommand;
+        Command _newCommand;
+
+        public override void Init(object initData)
+		{
+			base.Init(initData);
+			// Init data must be a TemperatureAsymmetryCalculator; any other type throws an invalid
+			// cast.
+			Calculator = (TemperatureAsymmetryCalculator) initData;
+			// The result is computed once on arrival; ResultLevel reads it afterwards without
+			// recomputing.
+			Calculator.Calculate();
+		}
+
+        public TemperatureAsymmetryCalculator Calculator
+        {
+            get { return _calculator; }
+            private set
+            {
+                if (_calculator == value)
+                    return;
+
+                _calculator = value;
+                // ResultLevel depends on the calculator, so its binding is refreshed whenever the
+                // calculator changes.
+                RaisePropertyChanged("ResultLevel");
+                RaisePropertyChanged("SendMailCommand");
+                RaisePropertyChanged("Calculator");
+            }
+        }
+        
+        public ResultLevel ResultLevel
+		{
+            get { return Calculator.CalculatorResultLevel; }
+		}
+
+        public Command SendMailCommand
+        {
+            get
+            {
+                return _sendMailCommand ?? (_sendMailCommand = new Command(() => ExecuteSendMailCommand(), () => !CurrentPage.IsBusy));
+            }
+        }
+
+        public Command NewCommand
+        {
+            get
+            {
+                return _newCommand ?? (_newCommand = new Command(() => ExecuteNewCommand(), () => !CurrentPage.IsBusy));
+            }
+        }
+        void ExecuteSendMailCommand()
+        {
+            var masterDetailPage = Application.Current.MainPage as MasterDetailPage;
+            // The same calculator goes to the mail page, which builds the HTML report from it.
+            masterDetailPage.PushPage(typeof(SendResultsPageModel), Calculator);
+		}
+
+        void ExecuteNewCommand()
+        {
+            var masterDetailPage = Application.Current.MainPage as MasterDetailPage;
+            // Two pops remove this result page and the input page beneath it, so a new assessment
+            // starts from the screen before them.
+            masterDetailPage.PopPage(animate: false);
+            masterDetailPage.PopPage(animate: false);
+        }
+    }
+}
