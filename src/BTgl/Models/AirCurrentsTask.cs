@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using Welronia.Apps.BTgl.Models.Base;
 using Welronia.Apps.Common.Helpers;
 
 namespace Welronia.Apps.BTgl.Models

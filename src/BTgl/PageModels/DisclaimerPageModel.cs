@@ -1,10 +1,8 @@
 using FreshMvvm;
 using Welronia.Apps.Common.Helpers;
 using Welronia.Apps.Common.Pages;
-using Welronia.Apps.Common.PageModels;
 using Plugin.Contacts.Abstractions;
 using Xamarin.Forms;
-using Welronia.Apps.BTgl.Resources;
 using Welronia.Apps.BTgl.Helpers;
 using Welronia.Apps.BTgl.Models;
 

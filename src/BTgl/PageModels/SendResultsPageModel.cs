@@ -4,6 +4,7 @@ using Welronia.Apps.BTgl.Helpers;
 using Welronia.Apps.BTgl.Models;
 using Plugin.Contacts.Abstractions;
 using Xamarin.Forms;
+using MasterDetailPage = Welronia.Apps.Common.Pages.MasterDetailPage;
 
 namespace Welronia.Apps.BTgl.PageModels
 {

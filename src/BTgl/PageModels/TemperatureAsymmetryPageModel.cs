@@ -3,6 +3,7 @@ using Welronia.Apps.Common.Pages;
 using FreshMvvm;
 using Plugin.Contacts.Abstractions;
 using Xamarin.Forms;
+using MasterDetailPage = Welronia.Apps.Common.Pages.MasterDetailPage;
 
 namespace Welronia.Apps.BTgl.PageModels
 {

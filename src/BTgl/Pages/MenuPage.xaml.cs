@@ -1,0 +1,20 @@
+using Xamarin.Forms;
+using MasterDetailPage = Welronia.Apps.Common.Pages.MasterDetailPage;
+using MenuItem = Welronia.Apps.Common.Models.MenuItem;
+
+namespace Welronia.Apps.BTgl.Pages
+{
+    public partial class MenuPage : ContentPage
+    {
+        public MenuPage()
+        {
+            InitializeComponent();
+        }
+
+        async void OnItemTapped(object sender, ItemTappedEventArgs e)
+        {
+            ((ListView)sender).SelectedItem = null;
+            await (Application.Current.MainPage as MasterDetailPage).SetPage(((MenuItem)e.Item).Type);
+        }
+    }
+}
