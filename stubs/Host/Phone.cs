@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -38,6 +39,8 @@ namespace Welronia.Apps.BTgl.Host
                 _platformReady = true;
             }
             Device.SetIdiom(idiom);
+            // A Spanish phone.
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = new CultureInfo("es-ES");
 
             var phone = new Phone { App = new App() };
             // A renderer enables each page it shows; alerts wait for that.
@@ -106,7 +109,7 @@ namespace Welronia.Apps.BTgl.Host
                         }
                     }
                     return;
-                case Label label:
+                case Label label when !string.IsNullOrEmpty(label.Text):
                     Output.WriteLine(indent + label.Text);
                     break;
                 case Button button:

@@ -12,7 +12,7 @@ namespace Welronia.Apps.BTgl.Tests
     /// Starts the app on the phone stand-in, with its data folder (settings, contacts, drafts,
     /// saved files) in a new temporary folder and what it prints kept.
     /// </summary>
-    public abstract class AppTest
+    public abstract class AppTest : IDisposable
     {
         protected readonly StringWriter Output = new StringWriter();
         protected readonly string DataFolder = Path.Combine(Path.GetTempPath(), "btgl-tests-" + Guid.NewGuid().ToString("N"));
@@ -23,6 +23,11 @@ namespace Welronia.Apps.BTgl.Tests
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataFolder);
             Phone.Output = Output;
             Phone = Phone.Start();
+        }
+
+        public void Dispose()
+        {
+            if (Directory.Exists(DataFolder)) Directory.Delete(DataFolder, true);
         }
 
         protected void Restart(TargetIdiom idiom)
@@ -36,6 +41,38 @@ namespace Welronia.Apps.BTgl.Tests
             Output.GetStringBuilder().Clear();
             Phone.PrintScreen();
             return Output.ToString();
+        }
+
+        /// <summary>Opens the n-th calculation of the calculator list from the home screen.</summary>
+        protected void OpenCalculation(int number)
+        {
+            Phone.Tap(2);
+            Phone.Tap(number);
+        }
+
+        /// <summary>
+        /// Global comfort up to its third step: the given activity (picker row), W = 0 W/m², the
+        /// given garments (check box numbers) and the first seat.
+        /// </summary>
+        protected void EnterActivityAndClothing(int activity = 3, params int[] garments)
+        {
+            OpenCalculation(1);
+            Phone.Choose(1, activity);
+            Phone.Type(1, "0");
+            Phone.Press("Siguiente");
+            foreach (var garment in garments.Length > 0 ? garments : new[] { 19 }) Phone.Check(garment);
+            Phone.Press("Siguiente");
+        }
+
+        /// <summary>Global comfort on ISO 7730's example, to its result.</summary>
+        protected void CalculateIsoExample()
+        {
+            EnterActivityAndClothing();
+            Phone.Type(1, "22");
+            Phone.Type(2, "22");
+            Phone.Type(3, "0,1");
+            Phone.Type(4, "60");
+            Phone.Press("Calcular");
         }
     }
 }
