@@ -441,7 +441,7 @@ namespace Welronia.Apps.BTgl.Models
             TemperaturaHumeda = double.NaN;
 
             TemperaturaDelAire = double.NaN;
-            TemperaturaDelAire = double.NaN;
+            TemperaturaDelGlobo = double.NaN;
 
             // Starts true. Later checks are combined with &= rather than &&, so every selected
             // field is still validated and gets its message even after an earlier one fails.

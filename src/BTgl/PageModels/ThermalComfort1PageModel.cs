@@ -164,6 +164,7 @@ namespace Welronia.Apps.BTgl.PageModels
 
 		private void ExecuteTasaMetabolicaChangedCommand(string text)
 		{
+			TasaMetabolicaText = text;
 		}
 
 		#endregion
