@@ -81,8 +81,8 @@ namespace Welronia.BusinessRules.BTgl
             else if (Double.IsNaN(PresionParcialVaporAgua) && Double.IsNaN(HumedadRelativaAire))
             {
                 // Vapour pressure from the wet-bulb reading, with a psychrometric correction of
-                // 0.0667 per degree of wet-bulb depression.
-                PA = Math.Exp(16.653 - 4030.18 / (TemperaturaHumeda + 235)) - 0.0667 * (TemperaturaAire - TemperaturaHumeda);
+                // 0.0667 kPa per degree of wet-bulb depression; ×1000 turns kPa into Pa.
+                PA = 1000 * (Math.Exp(16.653 - 4030.18 / (TemperaturaHumeda + 235)) - 0.0667 * (TemperaturaAire - TemperaturaHumeda));
             }
             // ICL is in m²K/W. Clothing and seat insulation are added in clo and converted at
             // 0.155 per clo. Example: 0.7 clo of clothing plus a 0.1 clo seat gives 0.124. With no
@@ -788,7 +788,7 @@ namespace Welronia.BusinessRules.BTgl
                     datosPartida += "<p><b>Temperatura local del aire (T<sub>a,l</sub>)</b>: " + TemperaturaLocalAire.ToString("##0.#") + " ºC</p>";
                     datosPartida += "<p><b>Velocidad media del aire (&#8893;<sub>a,l</sub>)</b>: " + VelocidadMediaAire.ToString("##0.#") + " m/s</p>";
                     if (!Double.IsNaN(IntensidadTurbulenciaLocal)) datosPartida += "<p><b>Intensidad de la turbulencia local (T<sub>u</sub>)</b>: " + IntensidadTurbulenciaLocal.ToString("##0.##") + " %</p>";
-                    if (!Double.IsNaN(IntensidadTurbulenciaLocal)) datosPartida += "<p><b>Desviación estándar de la velociadad instantánea (T<sub>u</sub>)</b>: " + IntensidadTurbulenciaLocal.ToString("##0.##") + " %</p>";
+                    if (!Double.IsNaN(DesviacionEstandarFluctuaciones)) datosPartida += "<p><b>Desviación estándar de la velociadad instantánea (T<sub>u</sub>)</b>: " + DesviacionEstandarFluctuaciones.ToString("##0.##") + " m/s</p>";
                     htmlSb.Replace("{DATOSPARTIDA}", datosPartida);
                    break;
             }
