@@ -16,7 +16,7 @@ namespace Welronia.Apps.BTgl.Host
             get
             {
                 return Environment.GetEnvironmentVariable("BTGL_DRAFTS_DIR")
-                    ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "BTgl", "drafts");
+                    ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "BTgl", "drafts");
             }
         }
 

@@ -48,7 +48,7 @@ namespace Plugin.Contacts
             get
             {
                 var path = Environment.GetEnvironmentVariable("BTGL_CONTACTS_FILE")
-                    ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "BTgl", "contacts.txt");
+                    ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "BTgl", "contacts.txt");
                 if (!File.Exists(path))
                 {
                     return Enumerable.Empty<Contact>().AsQueryable();

@@ -31,7 +31,7 @@ namespace Plugin.Settings
                 get
                 {
                     return Environment.GetEnvironmentVariable("BTGL_SETTINGS_FILE")
-                        ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "BTgl", "settings.txt");
+                        ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "BTgl", "settings.txt");
                 }
             }
 

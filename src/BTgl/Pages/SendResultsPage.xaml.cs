@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+
+namespace Welronia.Apps.BTgl.Pages
+{
+    public partial class SendResultsPage : ContentPage
+    {
+        public SendResultsPage()
+        {
+            InitializeComponent();
+        }
+    }
+}
