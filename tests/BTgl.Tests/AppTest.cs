@@ -51,27 +51,31 @@ namespace Welronia.Apps.BTgl.Tests
         }
 
         /// <summary>
-        /// Global comfort up to its third step: the given activity (picker row), W = 0 W/m², the
-        /// given garments (check box numbers) and the first seat.
+        /// Global comfort up to its third step: sedentary activity (70 W/m²), W = 0 W/m², overalls
+        /// (0.5 clo) and the first seat.
         /// </summary>
-        protected void EnterActivityAndClothing(int activity = 3, params int[] garments)
+        protected void EnterActivityAndClothing()
         {
             OpenCalculation(1);
-            Phone.Choose(1, activity);
+            Phone.Choose(1, 3);
             Phone.Type(1, "0");
             Phone.Press("Siguiente");
-            foreach (var garment in garments.Length > 0 ? garments : new[] { 19 }) Phone.Check(garment);
+            Phone.Check(19);
             Phone.Press("Siguiente");
         }
 
-        /// <summary>Global comfort on ISO 7730's example, to its result.</summary>
-        protected void CalculateIsoExample()
+        /// <summary>
+        /// Global comfort to its result with ta = tr = 22 ºC and 0.1 m/s; the humidity as the n-th
+        /// option (relative, vapour pressure, wet bulb). By default, ISO 7730's example.
+        /// </summary>
+        protected void CalculateGlobalComfort(int humidityOption = 1, string humidity = "60")
         {
             EnterActivityAndClothing();
             Phone.Type(1, "22");
             Phone.Type(2, "22");
             Phone.Type(3, "0,1");
-            Phone.Type(4, "60");
+            Phone.Check(1 + humidityOption);
+            Phone.Type(3 + humidityOption, humidity);
             Phone.Press("Calcular");
         }
     }

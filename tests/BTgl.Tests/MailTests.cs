@@ -15,7 +15,7 @@ namespace Welronia.Apps.BTgl.Tests
         [Fact]
         public void ReportIsDraftedWithEveryPlaceholderFilledAndTheAddressIsRemembered()
         {
-            CalculateIsoExample();
+            CalculateGlobalComfort();
             Phone.Press("Enviar");
             Phone.Type(1, "tecnico@example.com");
             Phone.Type(2, "Oficina 3");

@@ -15,7 +15,7 @@ namespace Welronia.Apps.BTgl.Tests
         [Fact]
         public void IsoExampleGivesPmvAndPpdWithTheChart()
         {
-            CalculateIsoExample();
+            CalculateGlobalComfort();
 
             var shown = Screen();
             Assert.Contains("PMV = -0,74\n", shown);
@@ -62,22 +62,11 @@ namespace Welronia.Apps.BTgl.Tests
         {
             // ta = tr = 22 ºC, 0.1 m/s, 70 W/m², 0.5 clo: RH 50 % gives PMV -0.80, and a wet bulb
             // of 15.6 ºC is about the same air.
-            EnterActivityAndClothing();
-            Phone.Type(1, "22");
-            Phone.Type(2, "22");
-            Phone.Type(3, "0,1");
-            Phone.Type(4, "50");
-            Phone.Press("Calcular");
+            CalculateGlobalComfort(1, "50");
             var relativeHumidity = Pmv;
             Phone.TapMenu(1);
 
-            EnterActivityAndClothing();
-            Phone.Type(1, "22");
-            Phone.Type(2, "22");
-            Phone.Type(3, "0,1");
-            Phone.Check(4);
-            Phone.Type(6, "15,6");
-            Phone.Press("Calcular");
+            CalculateGlobalComfort(3, "15,6");
 
             Assert.Equal(-0.80, relativeHumidity, 2);
             Assert.Equal(relativeHumidity, Pmv, 1);
@@ -103,7 +92,7 @@ namespace Welronia.Apps.BTgl.Tests
         [Fact]
         public void NewReturnsToTheCalculatorList()
         {
-            CalculateIsoExample();
+            CalculateGlobalComfort();
 
             Phone.Press("Nuevo");
 
