@@ -28,7 +28,6 @@ namespace Welronia.Apps.BTgl.Host
             if (!_platformReady)
             {
                 Device.PlatformServices = new HeadlessPlatform();
-                Device.Info = new HeadlessDeviceInfo();
                 DependencyService.Register<ISystemResourcesProvider, SystemResources>();
                 DependencyService.Register<IEmailService, MailComposer>();
                 MessagingCenter.Subscribe<Page, AlertArguments>(typeof(Phone), Page.AlertSignalName, (page, alert) =>
@@ -46,10 +45,8 @@ namespace Welronia.Apps.BTgl.Host
             // A renderer enables each page it shows; alerts wait for that.
             phone.App.DescendantAdded += (sender, e) => EnablePlatform(e.Element);
             EnablePlatform(phone.App.MainPage);
-            foreach (var page in phone.Shell.Master.Yield().Concat(((NavigationPage)phone.Shell.Detail).Navigation.NavigationStack))
-            {
-                EnablePlatform(page);
-            }
+            EnablePlatform(phone.Shell.Master);
+            EnablePlatform(phone.Screen);
             return phone;
         }
 
@@ -225,23 +222,6 @@ namespace Welronia.Apps.BTgl.Host
         public void Choose(int number, int item)
         {
             Find<Picker>()[number - 1].SelectedIndex = item - 1;
-        }
-
-        class HeadlessDeviceInfo : DeviceInfo
-        {
-            public override Size PixelScreenSize => new Size(1080, 1920);
-
-            public override Size ScaledScreenSize => new Size(360, 640);
-
-            public override double ScalingFactor => 3;
-        }
-    }
-
-    static class ElementExtensions
-    {
-        public static IEnumerable<T> Yield<T>(this T item)
-        {
-            yield return item;
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using SkiaSharp;
 using Welronia.Apps.BTgl.PageModels;
 using Welronia.Apps.BTgl.Pages;
@@ -13,7 +14,7 @@ namespace Welronia.Apps.BTgl.Tests
         double Pmv => ((ThermalComfortResultPageModel)Phone.Screen.BindingContext).Calculator.PMV;
 
         [Fact]
-        public void IsoExampleGivesPmvAndPpdWithTheChart()
+        public async Task IsoExampleGivesPmvAndPpdWithTheChart()
         {
             CalculateGlobalComfort();
 
@@ -26,7 +27,7 @@ namespace Welronia.Apps.BTgl.Tests
             // The calculated point sits on the curve at PMV -0.74, PPD 16.6, in the 560 × 360
             // drawing area at (20, 20).
             var image = (StreamImageSource)Phone.Find<Image>().Single().Source;
-            using (var chart = SKBitmap.Decode(image.Stream(CancellationToken.None).Result))
+            using (var chart = SKBitmap.Decode(await image.Stream(CancellationToken.None)))
             {
                 Assert.Equal(SKColors.Red, chart.GetPixel(230, 320));
                 Assert.Equal(SKColors.Blue, chart.GetPixel(300, 380 - (int)(360 * 0.05)));
