@@ -61,6 +61,7 @@ namespace Welronia.Apps.BTgl.Helpers
 
             var fileService = DependencyService.Get<IFileService>();
             var attachFileName = fileService.SaveStream(logoStream, "logo.png");
+            logoStream.Dispose();
 
             mailService.ShowDraft(
                 "Resultado del cálculo de bienestar térmico",

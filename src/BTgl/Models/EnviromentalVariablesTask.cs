@@ -426,6 +426,7 @@ namespace Welronia.Apps.BTgl.Models
             // earlier error.
             TemperaturaDelAireError = string.Empty;
             TemperaturaMediaRadianteError = string.Empty;
+            TemperaturaDelGloboError = string.Empty;
             VelocidadRelativaDelAireError = string.Empty;
             HumedadRelativaDelAireError = string.Empty;
             PresionParcialDeVaporDeAguaError = string.Empty;

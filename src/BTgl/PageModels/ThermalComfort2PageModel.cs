@@ -38,9 +38,8 @@ namespace Welronia.Apps.BTgl.PageModels
             }
             Calculator.TermicIsolationTask = Task;
 
-            // Preselects the first seat type name; this overwrites any earlier choice each time
-            // the page is initialised.
-            TipoDeAsientoText = AislamientoTermicoAsiento.GetAislamientoTermicoAsiento().Select(t => t.Nombre).FirstOrDefault();
+            // Keeps the seat chosen earlier in the task; a new task starts with the first seat type.
+            TipoDeAsientoText = Task.TipoAsientoText ?? AislamientoTermicoAsiento.GetAislamientoTermicoAsiento().Select(t => t.Nombre).FirstOrDefault();
         }
 
         public ThermalComfortCalculator Calculator

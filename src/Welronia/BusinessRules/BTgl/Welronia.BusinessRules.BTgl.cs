@@ -702,7 +702,7 @@ namespace Welronia.BusinessRules.BTgl
             //DATOS DE PARTIDA
             string datosPartida = string.Empty;
             datosPartida += "<p><b>Tasa metabólica (M)</b>: " + TasaMetabolica.Nombre + "</p>";
-            datosPartida += "<p><b>Poténcia mecánica efectiva (W)</b>: " + PotenciaMecanicaEfectivaWM2.ToString("##0") + " W/m<sup>2</sup></p>";
+            datosPartida += "<p><b>Poténcia mecánica efectiva (W)</b>: " + (Double.IsNaN(PotenciaMecanicaEfectivaWM2) ? PotenciaMecanicaEfectivaMet * 58.15 : PotenciaMecanicaEfectivaWM2).ToString("##0") + " W/m<sup>2</sup></p>";
             datosPartida += "<p><b>Resistencia térmica del vestido (I<sub>cl</sub>)</b>: " + icl.ToString("#0.##") + " clo</p>";
             datosPartida += "<p><b>Asiento</b>: " + (AislamientoAsiento != null ? AislamientoAsiento.Nombre : string.Empty) + "</p>";
             datosPartida += "<p><b>Temperatura del aire (T<sub>a</sub>)</b>: " + TemperaturaAire.ToString("#0.#") + " ºC</p>";
@@ -737,27 +737,27 @@ namespace Welronia.BusinessRules.BTgl
                     {
                         htmlSb.Replace("{RESULTADO}", "Pared Caliente: PD = " + PDAsimetriaRadianteParedCaliente.ToString("#0.#") + "%");
                         htmlSb.Replace("{TEXTORESULTADO}", MensajeAsimetriaRadianteParedCaliente);
-                        datosPartida += "<p><b>Asimetría de plano radiante (&Delta;t<sub>r,pared caliente</sub>)</b>: " + AsimetriaRadianteTemperaturaParedCaliente.ToString("###.#") + " %</p>";
+                        datosPartida += "<p><b>Asimetría de plano radiante (&Delta;t<sub>r,pared caliente</sub>)</b>: " + AsimetriaRadianteTemperaturaParedCaliente.ToString("###.#") + " ºC</p>";
                     }
                     else if (!Double.IsNaN(AsimetriaRadianteTemperaturaParedFria))
                     {
                         htmlSb.Replace("{RESULTADO}", "Pared Fria: PD = " + PDAsimetriaRadianteParedFria.ToString("#0.#") + "%");
                         htmlSb.Replace("{TEXTORESULTADO}", MensajeAsimetriaRadianteParedFria);
-                        datosPartida += "<p><b>Asimetría de plano radiante (&Delta;t<sub>r,pared fría</sub>)</b>: " + AsimetriaRadianteTemperaturaParedFria.ToString("###.#") + " %</p>";
+                        datosPartida += "<p><b>Asimetría de plano radiante (&Delta;t<sub>r,pared fría</sub>)</b>: " + AsimetriaRadianteTemperaturaParedFria.ToString("###.#") + " ºC</p>";
 
                     }
                     else if (!Double.IsNaN(AsimetriaRadianteTemperaturaTechoCaliente))
                     {
                         htmlSb.Replace("{RESULTADO}", "Techo Caliente: PD = " + PDAsimetriaRadianteTechoCaliente.ToString("#0.#") + "%");
                         htmlSb.Replace("{TEXTORESULTADO}", MensajeAsimetriaRadianteTechoCaliente);
-                        datosPartida += "<p><b>Asimetría de plano radiante (&Delta;t<sub>r,techo caliente</sub>)</b>: " + AsimetriaRadianteTemperaturaTechoCaliente.ToString("###.#") + " %</p>";
+                        datosPartida += "<p><b>Asimetría de plano radiante (&Delta;t<sub>r,techo caliente</sub>)</b>: " + AsimetriaRadianteTemperaturaTechoCaliente.ToString("###.#") + " ºC</p>";
 
                     }
                     else if (!Double.IsNaN(AsimetriaRadianteTemperaturaTechoFrio))
                     {
                         htmlSb.Replace("{RESULTADO}", "Techo Frío: PD = " + PDAsimetriaRadianteTechoFrio.ToString("#0.#") + "%");
                         htmlSb.Replace("{TEXTORESULTADO}", MensajeAsimetriaRadianteTechoFrio);
-                        datosPartida += "<p><b>Asimetría de plano radiante (&Delta;t<sub>r,techo frío</sub>)</b>: " + AsimetriaRadianteTemperaturaTechoFrio.ToString("###.#") + " %</p>";
+                        datosPartida += "<p><b>Asimetría de plano radiante (&Delta;t<sub>r,techo frío</sub>)</b>: " + AsimetriaRadianteTemperaturaTechoFrio.ToString("###.#") + " ºC</p>";
 
                     }
                     htmlSb.Replace("{DATOSPARTIDA}", datosPartida);
