@@ -12,7 +12,6 @@ namespace Welronia.Apps.BTgl.Services
         public string SaveStream(Stream stream, string fileName)
         {
             var folder = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create);
-            Directory.CreateDirectory(folder);
             var path = Path.Combine(folder, fileName);
             using (var file = File.Create(path))
             {
