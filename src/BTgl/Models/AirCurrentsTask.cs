@@ -390,8 +390,8 @@ namespace Welronia.Apps.BTgl.Models
 				do
 				{
 					newHandler = prevHandler;
-					PropertyChangedEventHandler comparand = (PropertyChangedEventHandler) global::System.Delegate.Combine((global::System.Delegate) newHandler, (global::System.Delegate) value);
-					prevHandler = global::System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this.mPropertyChanged, comparand, newHandler);
+					PropertyChangedEventHandler comparand = (PropertyChangedEventHandler) Delegate.Combine(newHandler, value);
+					prevHandler = System.Threading.Interlocked.CompareExchange(ref this.mPropertyChanged, comparand, newHandler);
 				}
 				while ((object) prevHandler != (object) newHandler);
 			}
@@ -404,8 +404,8 @@ namespace Welronia.Apps.BTgl.Models
 				do
 				{
 					newHandler = prevHandler;
-					PropertyChangedEventHandler comparand = (PropertyChangedEventHandler) global::System.Delegate.Remove((global::System.Delegate) newHandler, (global::System.Delegate) value);
-					prevHandler = global::System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this.mPropertyChanged, comparand, newHandler);
+					PropertyChangedEventHandler comparand = (PropertyChangedEventHandler) Delegate.Remove(newHandler, value);
+					prevHandler = System.Threading.Interlocked.CompareExchange(ref this.mPropertyChanged, comparand, newHandler);
 				}
 				while ((object) prevHandler != (object) newHandler);
 			}
@@ -418,7 +418,7 @@ namespace Welronia.Apps.BTgl.Models
 			PropertyChangedEventHandler thisHandler = this.mPropertyChanged;
 			if (thisHandler == null)
 				return;
-			thisHandler((object) this, new PropertyChangedEventArgs(propertyName));
+			thisHandler(this, new PropertyChangedEventArgs(propertyName));
 		}
 		#endregion
 		
