@@ -847,7 +847,6 @@ namespace Welronia.Apps.BTgl.Models
         public bool Validate()
         {
             String message = String.Empty;
-            var culture = new System.Globalization.CultureInfo("es-ES");
             bool validated = true;
 
             // Any single garment is enough, even one with a small value such as Calcetines at
