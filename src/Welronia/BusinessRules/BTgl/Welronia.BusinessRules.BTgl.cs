@@ -69,10 +69,10 @@ namespace Welronia.BusinessRules.BTgl
             //PACalculation
             if (Double.IsNaN(TemperaturaHumeda) && Double.IsNaN(PresionParcialVaporAgua))
             {
-                // RH is a percentage. The exponential is the saturation pressure in kPa, and ×10
+                // RH is a percentage. FNPS gives the saturation pressure in kPa, and ×10
                 // turns % × kPa into Pa. Example: at 20 °C saturation is about 2.34 kPa, so 50 %
                 // gives about 1170 Pa.
-                PA = RH * 10 * Math.Exp(16.6536 - 4030.183 / (TemperaturaAire + 235));
+                PA = RH * 10 * FNPS(TemperaturaAire);
             }
             else if (Double.IsNaN(TemperaturaHumeda) && Double.IsNaN(HumedadRelativaAire))
             {
@@ -111,7 +111,7 @@ namespace Welronia.BusinessRules.BTgl
             }
 
             //velocidad relativa del aire, que se puede utilizar para los cálculos de confort general y local.
-            HCF = 12.1 * Math.Sqrt(VelocidadRelativaAire); // the relative air velocity (old name)
+            HCF = 12.1 * Math.Sqrt(VelocidadRelativaAire);
             TAA = TemperaturaAire + 273;
             TRA = TRM + 273;
             // First guess of the clothing temperature in kelvin. It lies between skin temperature
