@@ -78,7 +78,7 @@ namespace Welronia.Apps.BTgl.Models
 
             // A fresh calculator is created on each call, so nothing carries over between
             // calculations.
-            var calculator = new BienestarTermico(EnumTipoCalculador.EvaluacionIncomodidadGlobal);
+            var calculator = new BienestarTermico(EnumTipoCalculador.IncomodidadTermicaGlobal);
             result = calculator.SetIncomodidadGlobal(
                 PhysicalActivityTask.TasaMetabolica,
                 PhysicalActivityTask.PotenciaMecanicaEfectivaWM2,
@@ -112,7 +112,7 @@ namespace Welronia.Apps.BTgl.Models
         {
             // Recomputes from the current task values instead of reusing Calculate's output, so
             // the report reflects edits made after the last Calculate.
-            var calculator = new BienestarTermico(EnumTipoCalculador.EvaluacionIncomodidadGlobal);
+            var calculator = new BienestarTermico(EnumTipoCalculador.IncomodidadTermicaGlobal);
             calculator.SetIncomodidadGlobal(
                 PhysicalActivityTask.TasaMetabolica,
                 PhysicalActivityTask.PotenciaMecanicaEfectivaWM2,

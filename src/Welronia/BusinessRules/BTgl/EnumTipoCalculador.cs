@@ -6,8 +6,6 @@ namespace Welronia.BusinessRules.BTgl
     public enum EnumTipoCalculador
     {
         IncomodidadTermicaGlobal,
-        // El mismo cálculo global bajo otro nombre: Semaforo y SemaforoMensaje le responden igual.
-        EvaluacionIncomodidadGlobal = IncomodidadTermicaGlobal,
         IncomodidadLocalTasaCorrienteAire,
         IncomodidadLocalDiferenciaTemperaturaVerticalAire,
         IncomodidadLocalSueloCalienteFrio,
