@@ -157,12 +157,12 @@ namespace Welronia.Apps.BTgl.PageModels
         /// </summary>
         private bool Matches(Plugin.Contacts.Abstractions.Contact contact)
         {
-            bool x = false;
+            bool matches = false;
             if (contact.FirstName != null || contact.LastName != null)
             {
-                x = contact.Emails.Any();
+                matches = contact.Emails.Any();
             }
-            return x;
+            return matches;
         }
 
         private void FilterContacts(string filter)
