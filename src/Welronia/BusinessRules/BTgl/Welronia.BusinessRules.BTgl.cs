@@ -702,7 +702,7 @@ namespace Welronia.BusinessRules.BTgl
             //DATOS DE PARTIDA
             string datosPartida = string.Empty;
             datosPartida += "<p><b>Tasa metabólica (M)</b>: " + TasaMetabolica.Nombre + "</p>";
-            datosPartida += "<p><b>Poténcia mecánica efectiva (W)</b>: " + (Double.IsNaN(PotenciaMecanicaEfectivaWM2) ? PotenciaMecanicaEfectivaMet * 58.15 : PotenciaMecanicaEfectivaWM2).ToString("##0") + " W/m<sup>2</sup></p>";
+            datosPartida += "<p><b>Poténcia mecánica efectiva (W)</b>: " + W.ToString("##0") + " W/m<sup>2</sup></p>";
             datosPartida += "<p><b>Resistencia térmica del vestido (I<sub>cl</sub>)</b>: " + icl.ToString("#0.##") + " clo</p>";
             datosPartida += "<p><b>Asiento</b>: " + (AislamientoAsiento != null ? AislamientoAsiento.Nombre : string.Empty) + "</p>";
             datosPartida += "<p><b>Temperatura del aire (T<sub>a</sub>)</b>: " + TemperaturaAire.ToString("#0.#") + " ºC</p>";
