@@ -115,11 +115,8 @@ namespace Welronia.Apps.BTgl.Host
                 case SearchBar search:
                     Output.WriteLine(indent + "[Buscar: " + search.Text + "]");
                     break;
-                case Entry entry:
-                    Output.WriteLine(indent + "[" + entry.Placeholder + ": " + entry.Text + "]");
-                    break;
-                case Editor editor:
-                    Output.WriteLine(indent + "[" + editor.Placeholder + ": " + editor.Text + "]");
+                case InputView input:
+                    Output.WriteLine(indent + "[" + input.Placeholder + ": " + input.Text + "]");
                     break;
                 case Picker picker:
                     Output.WriteLine(indent + "[" + picker.Title + ": " + (picker.SelectedIndex >= 0 ? picker.Items[picker.SelectedIndex] : "") + "]");
@@ -199,10 +196,7 @@ namespace Welronia.Apps.BTgl.Host
         /// <summary>Types into the n-th text field (Entry, Editor or SearchBar) of the screen.</summary>
         public void Type(int number, string text)
         {
-            var field = Find<InputView>()[number - 1];
-            if (field is SearchBar search) search.Text = text;
-            else if (field is Entry entry) entry.Text = text;
-            else ((Editor)field).Text = text;
+            Find<InputView>()[number - 1].Text = text;
         }
 
         public void Press(string buttonText)
