@@ -3,7 +3,7 @@ using Xamarin.Forms;
 namespace Welronia.Apps.BTgl.Pages
 {
 	/// <summary>
-	/// The tablet's about page: the information, variables and legal sections one under another.
+	/// The tablet's about page: the information, variables and legal sections side by side.
 	/// </summary>
 	public class AboutTabletPage : ContentPage
 	{
